@@ -56,7 +56,6 @@ public struct Quaternion
         return new Vector3(r.x, r.y, r.z);
     }
 }
-#pragma warning restore CS0660, CS0661
 
 public class Transform
 {
@@ -76,10 +75,11 @@ public class Transform
         set { this.localRotation = this.parent == null ? value : this.parent.rotation.inverse * value; }
     }
 
+    // About a unit axis.
     public void RotateAround(Vector3 point, Vector3 axis, float angle)
     {
         var half = angle * Math.PI / 360;
-        var s = (float)(Math.Sin(half) / Math.Sqrt(axis.x * axis.x + axis.y * axis.y + axis.z * axis.z));
+        var s = (float)Math.Sin(half);
         var q = new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(half));
         this.position = point + q * (this.position - point);
         this.rotation = q * this.rotation;
@@ -162,17 +162,16 @@ public class Rigidbody : Component
 
 public static class Physics
 {
-    // Each axis bounds where the ray is in the box; one that the ray runs along gives infinities.
+    // Each axis bounds where the unit ray is in the box; one that the ray runs along gives infinities.
     public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
     {
-        var d = direction * (1 / (float)Math.Sqrt(direction.x * direction.x + direction.y * direction.y + direction.z * direction.z));
         foreach (var o in GameObject.scene)
         {
             var c = (Collider)o.GetComponent(typeof(Collider));
             if (c != null)
             {
                 Vector3 p = o.transform.position - origin, h = c.size * 0.5f;
-                float[] t = { (p.x - h.x) / d.x, (p.x + h.x) / d.x, (p.y - h.y) / d.y, (p.y + h.y) / d.y, (p.z - h.z) / d.z, (p.z + h.z) / d.z };
+                float[] t = { (p.x - h.x) / direction.x, (p.x + h.x) / direction.x, (p.y - h.y) / direction.y, (p.y + h.y) / direction.y, (p.z - h.z) / direction.z, (p.z + h.z) / direction.z };
                 var enter = Math.Max(Math.Min(t[0], t[1]), Math.Max(Math.Min(t[2], t[3]), Math.Min(t[4], t[5])));
                 var exit = Math.Min(Math.Max(t[0], t[1]), Math.Min(Math.Max(t[2], t[3]), Math.Max(t[4], t[5])));
                 if (enter > 0 && enter <= exit && enter <= maxDistance)
