@@ -19,11 +19,11 @@ public class rotatingStubborn : MonoBehaviour
         var angle0 = new Quaternion(0, 0, 0, 1);
         if (this.transform.rotation == angle0)
         {
-            ((Collider)this.gameObject.GetComponent(typeof(Collider))).attachedRigidbody.useGravity = true;
+            this.GetComponent<Collider>().attachedRigidbody.useGravity = true;
         }
         else
         {
-            ((Collider)this.gameObject.GetComponent(typeof(Collider))).attachedRigidbody.useGravity = false;
+            this.GetComponent<Collider>().attachedRigidbody.useGravity = false;
         }
     }
 

@@ -24,21 +24,21 @@ public class wallTriggerControl : MonoBehaviour
             // instead of falling; the gravity line relies on the body just added being attached to
             // the box's collider.
             GameObject.Find("Box048").AddComponent(typeof(Rigidbody));
-            ((Collider)GameObject.Find("Box048").GetComponent(typeof(Collider))).attachedRigidbody.useGravity = false;
+            GameObject.Find("Box048").GetComponent<Collider>().attachedRigidbody.useGravity = false;
             // Entering again adds another Rigidbody, which Unity rejects when one is already
             // present, and the gravity line still finds the existing body.
             GameObject.Find("Box049").AddComponent(typeof(Rigidbody));
-            ((Collider)GameObject.Find("Box049").GetComponent(typeof(Collider))).attachedRigidbody.useGravity = false;
+            GameObject.Find("Box049").GetComponent<Collider>().attachedRigidbody.useGravity = false;
             GameObject.Find("Box050").AddComponent(typeof(Rigidbody));
-            ((Collider)GameObject.Find("Box050").GetComponent(typeof(Collider))).attachedRigidbody.useGravity = false;
+            GameObject.Find("Box050").GetComponent<Collider>().attachedRigidbody.useGravity = false;
             GameObject.Find("Box051").AddComponent(typeof(Rigidbody));
-            ((Collider)GameObject.Find("Box051").GetComponent(typeof(Collider))).attachedRigidbody.useGravity = false;
+            GameObject.Find("Box051").GetComponent<Collider>().attachedRigidbody.useGravity = false;
             GameObject.Find("Box052").AddComponent(typeof(Rigidbody));
-            ((Collider)GameObject.Find("Box052").GetComponent(typeof(Collider))).attachedRigidbody.useGravity = false;
+            GameObject.Find("Box052").GetComponent<Collider>().attachedRigidbody.useGravity = false;
             GameObject.Find("Box053").AddComponent(typeof(Rigidbody));
-            ((Collider)GameObject.Find("Box053").GetComponent(typeof(Collider))).attachedRigidbody.useGravity = false;
+            GameObject.Find("Box053").GetComponent<Collider>().attachedRigidbody.useGravity = false;
             GameObject.Find("Box054").AddComponent(typeof(Rigidbody));
-            ((Collider)GameObject.Find("Box054").GetComponent(typeof(Collider))).attachedRigidbody.useGravity = false;
+            GameObject.Find("Box054").GetComponent<Collider>().attachedRigidbody.useGravity = false;
         }
     }
 

@@ -115,6 +115,7 @@ public class GameObject
     }
 
     public Component GetComponent(Type type) => this.components.Find(type.IsInstanceOfType);
+    public T GetComponent<T>() => (T)(object)this.GetComponent(typeof(T));
 
     public void SendMessage(string methodName, object value = null)
     {
@@ -130,7 +131,7 @@ public class Component
 {
     public GameObject gameObject;
     public Transform transform => this.gameObject.transform;
-    public T GetComponent<T>() => (T)(object)this.gameObject.GetComponent(typeof(T));
+    public T GetComponent<T>() => this.gameObject.GetComponent<T>();
 }
 
 public class MonoBehaviour : Component
