@@ -45,7 +45,7 @@ public class player_control : MonoBehaviour
         // Each frame's step grows with the accumulated time and is scaled by the frame's time, so
         // the turn comes to about 90 degrees at any frame rate; charDir sets the turn direction
         // about the player's position on the z axis.
-        GameObject.Find("Level").transform.RotateAround(this.transform.position, new Vector3(0, 0, 1), -1 * this.charDir * this.rotationValue * Time.deltaTime * 60);
+        GameObject.Find("Level").transform.RotateAround(this.transform.position, Vector3.forward, -1 * this.charDir * this.rotationValue * Time.deltaTime * 60);
         // The paired translates leave the player where it was; they only touch the transform.
         this.transform.Translate(0.1f, 0, 0);
         this.transform.Translate(-0.1f, 0, 0);

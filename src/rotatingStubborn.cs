@@ -14,10 +14,9 @@ public class rotatingStubborn : MonoBehaviour
 
     public virtual void checkForGravity()
     {
-        // Identity rotation; the block falls only when its rotation is exactly this, since
-        // Quaternion equality tolerates only tiny differences.
-        var angle0 = new Quaternion(0, 0, 0, 1);
-        if (this.transform.rotation == angle0)
+        // The block falls only when its rotation is exactly the identity, since Quaternion
+        // equality tolerates only tiny differences.
+        if (this.transform.rotation == Quaternion.identity)
         {
             this.GetComponent<Collider>().attachedRigidbody.useGravity = true;
         }

@@ -18,6 +18,7 @@ public struct Vector3
 
     public static Vector3 right => new Vector3(1, 0, 0);
     public static Vector3 up => new Vector3(0, 1, 0);
+    public static Vector3 forward => new Vector3(0, 0, 1);
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => a + -b;
     public static Vector3 operator -(Vector3 a) => a * -1;
@@ -38,6 +39,7 @@ public struct Quaternion
         this.w = w;
     }
 
+    public static Quaternion identity => new Quaternion(0, 0, 0, 1);
     internal Quaternion inverse => new Quaternion(-this.x, -this.y, -this.z, this.w);
 
     // Equal where the rotations differ by a tiny angle; q and -q are the same rotation.
@@ -61,7 +63,7 @@ public class Transform
 {
     public Transform parent;
     private Vector3 localPosition;
-    private Quaternion localRotation = new Quaternion(0, 0, 0, 1);
+    private Quaternion localRotation = Quaternion.identity;
 
     public Vector3 position
     {
