@@ -30,7 +30,7 @@ public static class Host
         objects.Clear();
         touching.Clear();
         new GameObject("Level");
-        ((Collider)Add("Floor", 0, 0, false).GetComponent(typeof(Collider))).size = new Vector3(100, 1, 1);
+        Add("Floor", 0, 0, false).GetComponent<Collider>().size = new Vector3(100, 1, 1);
         Add("Rotator", -4, 1, false);
         Add("Block", -6, 3, false, typeof(Rigidbody), typeof(rotatingStubborn));
         Add("Gate11", 3, 1, true, typeof(Teleportation));
@@ -92,7 +92,7 @@ public static class Host
             return;
         }
         var turn = GameObject.Find("Level").transform.rotation;
-        var health = ((player_control)player.GetComponent(typeof(player_control))).health;
+        var health = player.GetComponent<player_control>().health;
         Console.WriteLine($"Player at {player.transform.position}, health {health}, velocity {Body(player).velocity}; Level turned {Math.Atan2(turn.z, turn.w) * 360 / Math.PI:0.#} degrees");
         foreach (var o in objects.Where(o => o != player && Body(o) != null))
         {
@@ -100,7 +100,7 @@ public static class Host
         }
     }
 
-    private static Rigidbody Body(GameObject o) => (Rigidbody)o.GetComponent(typeof(Rigidbody));
+    private static Rigidbody Body(GameObject o) => o.GetComponent<Rigidbody>();
 
     // Unity's order: input, FixedUpdate, the contacts that the player's box begins, Update.
     private static void Frame(string[] keys)
@@ -110,8 +110,8 @@ public static class Host
         spaceHeld = keys.Contains("space");
         Send("FixedUpdate");
         var player = GameObject.Find("Player");
-        var box = (Collider)player.GetComponent(typeof(Collider));
-        var now = objects.Select(o => (Collider)o.GetComponent(typeof(Collider))).Where(c => c != null && c != box && Overlaps(box, c)).ToList();
+        var box = player.GetComponent<Collider>();
+        var now = objects.Select(o => o.GetComponent<Collider>()).Where(c => c != null && c != box && Overlaps(box, c)).ToList();
         foreach (var c in now.Except(touching))
         {
             Console.WriteLine("Player touches " + c.gameObject.name);

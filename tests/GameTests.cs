@@ -11,9 +11,9 @@ public class GameTests
 
     private static Transform Find(string name) => GameObject.Find(name).transform;
 
-    private static player_control Player => (player_control)GameObject.Find("Player").GetComponent(typeof(player_control));
+    private static player_control Player => GameObject.Find("Player").GetComponent<player_control>();
 
-    private static Rigidbody Body(string name) => (Rigidbody)GameObject.Find(name).GetComponent(typeof(Rigidbody));
+    private static Rigidbody Body(string name) => GameObject.Find(name).GetComponent<Rigidbody>();
 
     private static void AssertPlayerAt(Vector3 expected)
     {
@@ -143,7 +143,7 @@ public class GameTests
     [Fact]
     public void OnlyThePlayerSetsOffTriggers()
     {
-        var block = GameObject.Find("Block").GetComponent(typeof(Collider));
+        var block = GameObject.Find("Block").GetComponent<Collider>();
         foreach (var trigger in new[] { "Gate11", "Entrance", "WallTrigger", "Exit" })
         {
             GameObject.Find(trigger).SendMessage("OnTriggerEnter", block);

@@ -170,7 +170,7 @@ public static class Physics
     {
         foreach (var o in GameObject.scene)
         {
-            var c = (Collider)o.GetComponent(typeof(Collider));
+            var c = o.GetComponent<Collider>();
             if (c != null)
             {
                 Vector3 p = o.transform.position - origin, h = c.size * 0.5f;
